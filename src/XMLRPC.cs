@@ -52,9 +52,8 @@ namespace EvtaVik
             try
             {
                 WebRequestHandler webRequest = new WebRequestHandler(new Uri(RPCUrl), Zenbevel2SSLCertSubject);
-                // The username is passed as balanceUser too, so the balanceUser argument never
-                // reaches the request; the timeout is 30 * 1000 = 30000 ms.
-                response = webRequest.SendWebRequest(GetBalanceXMLRPCString(username, password, username), 30 * 1000);
+                // The timeout is 30 * 1000 = 30000 ms.
+                response = webRequest.SendWebRequest(GetBalanceXMLRPCString(username, password, balanceUser), 30 * 1000);
                 
                 // Clear new Line Chars.
                 response = response.Replace("\r\n", "").Replace("\n", "");
@@ -88,9 +87,8 @@ namespace EvtaVik
 
             val = xml.Substring(xml.IndexOf(tag) + tag.Length);
             try{
-                // Parses up to one character before the next "<"; for "12.5 <" the text parsed is
-                // "12.5".
-                retVal = Math.Abs(double.Parse(val.Substring(0, val.IndexOf("<") - 1)));
+                // Parses up to the next "<"; for "12.5<" the text parsed is "12.5".
+                retVal = Math.Abs(double.Parse(val.Substring(0, val.IndexOf("<"))));
             }
             catch (Exception e){
                 Console.WriteLine(e.Message);

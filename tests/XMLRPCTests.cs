@@ -4,6 +4,7 @@ using Xunit;
 
 namespace EvtaVik.Tests
 {
+    [Collection("Campus")]
     public class XMLRPCTests
     {
         [Fact]
@@ -15,5 +16,11 @@ namespace EvtaVik.Tests
             Assert.Equal(new[] { "alice", "alicepw" }, call.Descendants("string").Select(s => s.Value));
         }
 
+        [Fact]
+        public void BalancesAreTheBalanceUsersAndNeedAPassword()
+        {
+            Assert.Equal(new[] { 3.25, 48.5 }, XMLRPC.GetBalances("alice", "alicepw", "bob"));
+            Assert.Null(XMLRPC.GetBalances("alice", "", "bob"));
+        }
     }
 }
