@@ -68,17 +68,19 @@ namespace EvtaVik
             {
                 // Get the ID from the server
                 _parent.LogMessage("Getting Transaction ID");
-                // GetID makes its own request; a null ID ends the run without calling any
-                // callback.
+                // GetID makes its own request; a null ID ends the run as an unexpected response.
                 id = GetID();
                 _parent.LogMessage("ID: " + id);
 
                 if(id == null)
+                {
+                    _parent.OnError("Unexpected Response From Firewall");
                     return;
+                }
 
                 // Send Username
                 _parent.LogMessage("Sending Username");
-                responseHtml = webRequest.SendWebRequest(String.Format("ID={0}&STATE=1&DATA={1}", id, _username));
+                responseHtml = webRequest.SendWebRequest(String.Format("ID={0}&STATE=1&DATA={1}", id, Uri.EscapeDataString(_username)));
                 // A page that asks for the password shows the firewall accepted the username.
                 if (!responseHtml.Contains(Authenticator.SendPasswordString))
                 {
@@ -88,7 +90,7 @@ namespace EvtaVik
 
                 // Send Password
                 _parent.LogMessage("Sending Password");
-                responseHtml = webRequest.SendWebRequest(String.Format("ID={0}&STATE=2&DATA={1}", id, _password));
+                responseHtml = webRequest.SendWebRequest(String.Format("ID={0}&STATE=2&DATA={1}", id, Uri.EscapeDataString(_password)));
                 // The access-denied check comes before the "Methods" check, so a rejected password
                 // is reported as denied, not as an unexpected response.
                 if (responseHtml.Contains(Authenticator.AccessDeniedString))
@@ -148,8 +150,10 @@ namespace EvtaVik
                         return null;
 
                     // The ID is the text between the hidden field's value=" and the following ">
-                    // in the response.
+                    // in the response; without the "> there is no ID.
                     responseID = response.Substring(response.IndexOf(Authenticator.IDField) + Authenticator.IDField.Length);
+                    if (responseID.IndexOf("\">") < 0)
+                        return null;
                     responseID = responseID.Substring(0, responseID.IndexOf("\">"));
                     return responseID;
                 }

@@ -108,22 +108,26 @@ namespace EvtaVik
 
             // consume response string
             StreamReader sr = null;
+            WebResponse webResponse = null;
             try
             {
-                WebResponse webResponse = webRequest.GetResponse();
+                webResponse = webRequest.GetResponse();
                 if (webResponse == null)
                 {
                     return null;
                 }
                 sr = new StreamReader(webResponse.GetResponseStream());
                 string response = sr.ReadToEnd().Trim();
-                webResponse.Close();
-                if (sr != null) sr.Close();
                 return response;
             }
             catch (WebException e)
             {
                 throw e;
+            }
+            finally
+            {
+                if (webResponse != null) webResponse.Close();
+                if (sr != null) sr.Close();
             }
         }
     }

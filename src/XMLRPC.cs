@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net;
+using System.Security;
 using System.Xml.XPath;
 
 namespace EvtaVik
@@ -15,18 +17,18 @@ namespace EvtaVik
 
 
         /// <summary>
-        /// Fills the XMLRPCGetBalance resource template with the three values as format arguments
-        /// 0, 1 and 2.
+        /// Fills the XMLRPCGetBalance resource template with the three values, XML-escaped, as
+        /// format arguments 0, 1 and 2.
         /// </summary>
         public static string GetBalanceXMLRPCString(string username, string password, string balanceUser)
         {
-            return string.Format(EvtaVik.Properties.Resources.XMLRPCGetBalance, username, password, balanceUser);
+            return string.Format(EvtaVik.Properties.Resources.XMLRPCGetBalance, SecurityElement.Escape(username), SecurityElement.Escape(password), SecurityElement.Escape(balanceUser));
             
         }
 
         public static string GetUsageControlXMLRPCString(string username, string password)
         {
-            return string.Format(EvtaVik.Properties.Resources.XMLRPCGetUsageControl, username, password); 
+            return string.Format(EvtaVik.Properties.Resources.XMLRPCGetUsageControl, SecurityElement.Escape(username), SecurityElement.Escape(password)); 
         }
 
         /// <summary>
@@ -87,8 +89,9 @@ namespace EvtaVik
 
             val = xml.Substring(xml.IndexOf(tag) + tag.Length);
             try{
-                // Parses up to the next "<"; for "12.5<" the text parsed is "12.5".
-                retVal = Math.Abs(double.Parse(val.Substring(0, val.IndexOf("<"))));
+                // Parses up to the next "<" in XML-RPC's own number form; for "12.5<" the text
+                // parsed is "12.5", in any culture.
+                retVal = Math.Abs(double.Parse(val.Substring(0, val.IndexOf("<")), CultureInfo.InvariantCulture));
             }
             catch (Exception e){
                 Console.WriteLine(e.Message);

@@ -54,14 +54,16 @@ namespace EvtaVik.Tests
             return form;
         }
 
-        [Fact]
-        public void SignOnShowsTheUsersBalances()
+        [Theory]
+        [InlineData("alice", "alicepw", "12.5", "140.75")]
+        [InlineData("carol", "1+1=2%", "7.5", "90")]
+        public void SignOnShowsTheUsersBalances(string username, string password, string monthly, string yearly)
         {
-            using (MainForm form = SignOn("alice", "alicepw"))
+            using (MainForm form = SignOn(username, password))
             {
                 Assert.Equal("Signed on", WaitForBalances(form));
-                Assert.Equal("Monthly: 12.5", Find<Label>(form, "_monthlyLabel").Text);
-                Assert.Equal("Yearly: 140.75", Find<Label>(form, "_yearlyLabel").Text);
+                Assert.Equal("Monthly: " + monthly, Find<Label>(form, "_monthlyLabel").Text);
+                Assert.Equal("Yearly: " + yearly, Find<Label>(form, "_yearlyLabel").Text);
             }
         }
 

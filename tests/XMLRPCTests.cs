@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Xml.Linq;
 using Xunit;
 
@@ -21,6 +23,17 @@ namespace EvtaVik.Tests
         {
             Assert.Equal(new[] { 3.25, 48.5 }, XMLRPC.GetBalances("alice", "alicepw", "bob"));
             Assert.Null(XMLRPC.GetBalances("alice", "", "bob"));
+
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new[] { 3.25, 48.5 }, XMLRPC.GetBalances("alice", "alicepw", "bob"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }
