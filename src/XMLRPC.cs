@@ -10,7 +10,7 @@ namespace EvtaVik
     class XMLRPC
     {
         public const string RPCUrl = "https://accounts.campus.example/RTAD4-RPC3";
-        public const string Zenbevel2SSLCertSubject = "CN=accounts.campus.example, OU=Example University, O=Example University, L=Example City, S=Example Province, C=ZA";
+        public const string ValidCertSubject = "CN=accounts.campus.example, OU=Example University, O=Example University, L=Example City, S=Example Province, C=ZA";
 
         private const string MonthlyXML = "<name>balance</name><value><double>";
         private const string YearlyXML = "<member><name>yearbalance</name><value><double>";
@@ -53,7 +53,7 @@ namespace EvtaVik
             // Create the web request handler, with server specific settings
             try
             {
-                WebRequestHandler webRequest = new WebRequestHandler(new Uri(RPCUrl), Zenbevel2SSLCertSubject);
+                WebRequestHandler webRequest = new WebRequestHandler(new Uri(RPCUrl), ValidCertSubject);
                 // The timeout is 30 * 1000 = 30000 ms.
                 response = webRequest.SendWebRequest(GetBalanceXMLRPCString(username, password, balanceUser), 30 * 1000);
                 
