@@ -51,7 +51,7 @@ namespace EvtaVik
             {
                 return true;
             }
-            Console.WriteLine("Current: " + certificate.Subject.ToString());
+            Console.WriteLine("Current: " + certificate.Subject);
             Console.WriteLine("Valid: " + _ValidSSLCertSubject);
             return false;
         }
